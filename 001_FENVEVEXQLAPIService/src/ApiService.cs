@@ -4,7 +4,7 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using FENVEVEX.QL.Model;
 using FENVEVEX.QL.Model.API;
-using FENVEVEX.QL.Model.Enums;
+using static FENVEVEX.QL.Model.Enums;
 using Newtonsoft.Json.Linq;
 using System.Text;
 using NLog;

@@ -1,7 +1,6 @@
-using FENVEVEX.QL.Common.Configs.LocalConfig;
 using FENVEVEX.QL.Model;
 using FENVEVEX.QL.Model.API;
-using FENVEVEX.QL.Model.Enums;
+using static FENVEVEX.QL.Model.Enums;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;

@@ -1,7 +1,7 @@
 using FENVEVEX.QL.Common;
 using FENVEVEX.QL.Model;
 using FENVEVEX.QL.Model.API;
-using FENVEVEX.QL.Model.Enums;
+using static FENVEVEX.QL.Model.Enums;
 using System.Collections.Generic;
 using System.Net.Http;
 

@@ -1,5 +1,5 @@
 using FENVEVEX.QL.Model.API;
-using FENVEVEX.QL.Model.Enums;
+using static FENVEVEX.QL.Model.Enums;
 using NIM;
 using System.Net.Http;
 

@@ -1,6 +1,6 @@
 using FENVEVEX.QL.Model;
 using FENVEVEX.QL.Model.API;
-using FENVEVEX.QL.Model.Enums;
+using static FENVEVEX.QL.Model.Enums;
 using System.Net.Http;
 
 namespace FENVEVEX.QL.APIService

@@ -1,6 +1,5 @@
-using FENVEVEX.QL.APIService.Utility;
 using FENVEVEX.QL.Model.API;
-using FENVEVEX.QL.Model.Enums;
+using static FENVEVEX.QL.Model.Enums;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Net.Http;

@@ -145,7 +145,7 @@ namespace FENVEVEX.QL.Cache {
         public IList<GroupCacheModel> GetGroupNoticeList(string belongId) {
             try {
                 using (var sqlCon = SQLiteCon)
-                    return sqlCon.Query<GroupCacheModel>("select Id,GroupId,GroupNimId,NoticeContent,SenderName,SenderId,SendTime,BelongId,IsRead from GroupNotice where BelongId=@BelongId", new { belongId }).ToList();
+                    return sqlCon.Query<GroupCacheModel>("select Id,GroupId,GroupNimId,NoticeContent,SenderName,SenderId,SendTime,BelongId,IsRead from GroupNotice where BelongId=@BelongId", new { BelongId = belongId }).ToList();
             } catch (Exception ex) {
                 Console.ForegroundColor = ConsoleColor.Red;
                 Console.WriteLine("获取群公告 GetGroupNoticeList " + ex.Message);

@@ -1,4 +1,3 @@
-using FENVEVEX.QL.Common.Helpers;
 using FENVEVEX.QL.Controls.Helper;
 using System;
 using System.Collections.Generic;

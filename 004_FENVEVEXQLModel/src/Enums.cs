@@ -42,7 +42,29 @@ namespace FENVEVEX.QL.Model
             /// <summary>
             /// 客户端升级api
             /// </summary>
-            UpgradeApiHost
+            UpgradeApiHost,
+            /// <summary>
+            /// 运营api (无单独主机, 使用通用地址)
+            /// </summary>
+            OperationApi,
+            /// <summary>
+            /// 个人中心api (无单独主机, 使用通用地址)
+            /// </summary>
+            Api,
+            /// <summary>
+            /// 网站api (无单独主机, 使用通用地址)
+            /// </summary>
+            QLWebApi,
+            /// <summary>
+            /// 工具箱api (无单独主机, 使用通用地址)
+            /// </summary>
+            Tool,
+            YYServer = ChatRoomApiHost,
+            YYMessage = ImApiHost,
+            Business = UserApiHost,
+            NIM = NIMApiHost,
+            QlMCApi = OnDemand,
+            VersionCheck = UpgradeApiHost
         }
         #endregion
 
@@ -59,7 +81,9 @@ namespace FENVEVEX.QL.Model
             禁打字 = 2,
             解除禁语音 = 3,
             解除禁打字 = 4,
-            踢出聊天室 = 5
+            踢出聊天室 = 5,
+            LimitInput = 禁打字,
+            UnLimitInput = 解除禁打字
         }
         #endregion
 
@@ -467,7 +491,8 @@ namespace FENVEVEX.QL.Model
             /// </summary>
             自由,
             麦序,
-            主持
+            主持,
+            MuchTimePerson = 麦序
         }
         #endregion
 
@@ -646,7 +671,8 @@ namespace FENVEVEX.QL.Model
             /// <summary>
             /// 直播课
             /// </summary>
-            LiveBroadcast = 1
+            LiveBroadcast = 1,
+            Classic = Basic
         }
         #endregion
 
@@ -872,7 +898,8 @@ namespace FENVEVEX.QL.Model
             /// <summary>
             /// 文本
             /// </summary>
-            Text = 1
+            Text = 1,
+            Catalog = Folder
         }
         #endregion
 
@@ -918,7 +945,8 @@ namespace FENVEVEX.QL.Model
             /// <summary>
             /// 绑定手机
             /// </summary>
-            BindPhone = 2
+            BindPhone = 2,
+            ForgetPassword = Forget
         }
         #endregion
 

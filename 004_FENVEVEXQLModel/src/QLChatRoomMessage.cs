@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using static FENVEVEX.QL.Common.Enums;
+using static FENVEVEX.QL.Model.Enums;
 
 namespace FENVEVEX.QL.Model
 {

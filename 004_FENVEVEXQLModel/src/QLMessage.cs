@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Text.RegularExpressions;
-using static FENVEVEX.QL.Common.Enums;
+using static FENVEVEX.QL.Model.Enums;
 
 namespace FENVEVEX.QL.Model
 {

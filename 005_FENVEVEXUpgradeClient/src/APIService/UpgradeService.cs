@@ -1,5 +1,5 @@
-using FENVEVEX.Upgrade.Client.Model;
-using FENVEVEX.Upgrade.Model;
+using FENVEVEX.QL.Model;
+using FENVEVEX.QL.Model.API;
 using Newtonsoft.Json;
 using System;
 using System.Net.Http;
