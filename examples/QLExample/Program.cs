@@ -70,6 +70,8 @@ namespace QLExample
 
             var version = new UpgradeService(factory).CheckVersion(url, "api/Version/CheckVersion", basicParam.ClientCode, basicParam.ClientVersion);
             Console.WriteLine($"upgrade: {version.Success} {version.Msg} version {version.Data?.VersionInfo?.Version}, {version.Data?.FileList?.Count} files");
+
+            ZegoSession.Run(Console.Out, rooms[0].Id, "stream-" + login.Data?.UserId);
             return 0;
         }
 
