@@ -13,10 +13,7 @@ namespace FENVEVEX.QL.Common
         /// </summary>
         public enum ShowCommands : int
         {
-            SW_HIDE = 0,
-            SW_NORMAL = 1,
-            SW_SHOWMINIMIZED = 2,
-            SW_SHOWMAXIMIZED = 3
+            SW_NORMAL = 1
         }
 
         /// <summary>

@@ -86,21 +86,14 @@ namespace QLExample
             File.WriteAllText(source, string.Concat(Enumerable.Repeat("QL file message example. ", 4000)));
 
             var message = new QLFileMessage { LocalFilePath = source, FileName = "notes.txt", FileLength = new FileInfo(source).Length };
-            var done = new ManualResetEventSlim();
-            message.PropertyChanged += (s, e) =>
-            {
-                if (e.PropertyName == nameof(QLMessage.TransmissionStatus) && message.TransmissionStatus != Enums.TransmissionStatus.InTransmission)
-                {
-                    done.Set();
-                }
-            };
             message.UploadFile();
-            done.Wait(TimeSpan.FromSeconds(30));
+            // The message sets FileUrl or ErrorMsg last when the upload ends.
+            SpinWait.SpinUntil(() => !string.IsNullOrEmpty(message.FileUrl) || !string.IsNullOrEmpty(message.ErrorMsg), TimeSpan.FromSeconds(30));
             Console.WriteLine($"upload: {message.TransmissionStatus} {message.FileUrl}{message.ErrorMsg}");
 
-            done.Reset();
             message.DownloadFile(folder, "notes-copy.txt");
-            done.Wait(TimeSpan.FromSeconds(30));
+            // IsExists is set last on success, the failed status last on failure.
+            SpinWait.SpinUntil(() => message.IsExists || message.TransmissionStatus == Enums.TransmissionStatus.TransmissionFail, TimeSpan.FromSeconds(30));
             Console.WriteLine($"download: {message.TransmissionStatus} {message.ErrorMsg}{(message.IsExists ? new FileInfo(message.LocalFilePath).Length + " bytes in " + message.LocalFilePath : "")}");
         }
     }

@@ -183,7 +183,8 @@ namespace FENVEVEX.QL.Tests
 
             var failed = new TaskCompletionSource<bool>();
             var refused = new QLFileMessage { LocalFilePath = source };
-            refused.PropertyChanged += (s, e) => { if (refused.TransmissionStatus == TransmissionStatus.TransmissionFail) failed.TrySetResult(true); };
+            // The failure sets the status first and the message after it, so wait for the message.
+            refused.PropertyChanged += (s, e) => { if (!string.IsNullOrEmpty(refused.ErrorMsg)) failed.TrySetResult(true); };
             Environment.SetEnvironmentVariable("NIM_NOS_URL", $"http://127.0.0.1:{StandInFixture.FreePort()}/nos/");
             refused.UploadFile();
             Assert.True(failed.Task.Wait(10000));
