@@ -39,7 +39,21 @@ namespace FENVEVEX.QL.Controls
         /// <summary>
         /// 是否是密码框
         /// </summary>
-        public bool IsPasswordBox { get; set; }
+        public bool IsPasswordBox
+        {
+            get { return isPasswordBox; }
+            set
+            {
+                // Text already in the box becomes the password and is masked like typed text.
+                if (value && !isPasswordBox)
+                {
+                    PasswordStr = Text;
+                    ShowMask();
+                }
+                isPasswordBox = value;
+            }
+        }
+        private bool isPasswordBox;
 
         /// <summary>
         /// 密码框中输入的密码
@@ -62,12 +76,17 @@ namespace FENVEVEX.QL.Controls
                     PasswordStr = PasswordStr.Remove(change.Offset, change.RemovedLength).Insert(change.Offset, Text.Substring(change.Offset, change.AddedLength));
                 }
                 int caret = CaretIndex;
-                masking = true;
-                Text = new string(PasswordChar, PasswordStr.Length);
-                masking = false;
+                ShowMask();
                 CaretIndex = caret;
             }
             base.OnTextChanged(e);
+        }
+
+        private void ShowMask()
+        {
+            masking = true;
+            Text = new string(PasswordChar, PasswordStr.Length);
+            masking = false;
         }
     }
 }
