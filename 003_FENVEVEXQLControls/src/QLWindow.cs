@@ -10,10 +10,6 @@ namespace FENVEVEX.QL.Controls
     {
         private static readonly FieldInfo showingAsDialog = typeof(Window).GetField("_showingAsDialog", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        public QLWindow()
-        {
-        }
-
         /// <summary>
         /// 是否以ShowDialog模态显示; only then may DialogResult be set
         /// </summary>
