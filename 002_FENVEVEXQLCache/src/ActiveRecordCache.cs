@@ -104,9 +104,7 @@ namespace FENVEVEX.QL.Cache {
                 };
                 using (var sqlCon = SQLiteCon) {
                     int count = 0;
-                    // Only UserId and SchoolId are matched, so records from every chatroom of that
-                    // user and school are counted together.
-                    count = sqlCon.QueryFirst<int>("select count(1) from ActiveTime where UserId=@userId and SchoolId=@schoolId", uChat);
+                    count = sqlCon.QueryFirst<int>("select count(1) from ActiveTime where UserId=@userId and ChatroomId=@chatroomId and SchoolId=@schoolId", uChat);
                     Console.ForegroundColor = ConsoleColor.Green;
                     // The shown minutes assume one record per five minutes, e.g. 12 records print
                     // 60.
@@ -131,7 +129,7 @@ namespace FENVEVEX.QL.Cache {
             try {
                 var recordTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 using (var sqlCon = SQLiteCon)
-                    sqlCon.Execute("delete from ActiveTime where UserId=@userId and SchoolId=@schoolId", new { userId, chatroomId, schoolId, recordTime });
+                    sqlCon.Execute("delete from ActiveTime where UserId=@userId and ChatroomId=@chatroomId and SchoolId=@schoolId", new { userId, chatroomId, schoolId, recordTime });
                 Console.ForegroundColor = ConsoleColor.Green;
                 Console.WriteLine("挂机时长已满一小时，清空记录！");
                 Console.ResetColor();

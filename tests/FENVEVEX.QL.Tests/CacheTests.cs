@@ -30,12 +30,13 @@ namespace FENVEVEX.QL.Tests
     public class CacheTests
     {
         [Fact]
-        public void ActiveRecordCache_CountsRecordsOfUserAndSchoolAcrossRoomsUntilDeleted()
+        public void ActiveRecordCache_CountsRecordsOfUserRoomAndSchoolUntilDeleted()
         {
             var cache = new ActiveRecordCache();
             Assert.True(cache.CheckDB(out string error), error);
             Assert.StartsWith(TestEnvironment.AppData, Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
 
+            cache.AddActiveRecord("u1", "room1", "7");
             cache.AddActiveRecord("u1", "room1", "7");
             cache.AddActiveRecord("u1", "room2", "7");
             cache.AddActiveRecord("u1", "room1", "8");
@@ -44,6 +45,7 @@ namespace FENVEVEX.QL.Tests
             Assert.Equal(2, cache.GetActiveRecordCount("u1", "room1", "7"));
             cache.DeleteActiveRecord("u1", "room1", "7");
             Assert.Equal(0, cache.GetActiveRecordCount("u1", "room1", "7"));
+            Assert.Equal(1, cache.GetActiveRecordCount("u1", "room2", "7"));
             Assert.Equal(1, cache.GetActiveRecordCount("u1", "room1", "8"));
             Assert.True(cache.CheckDB(out _));
         }
