@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 
 namespace FENVEVEX.QL.Model
@@ -143,6 +144,11 @@ namespace FENVEVEX.QL.Model
         private ObservableCollection<ChatRoomBaseInfo> childList;
 
         /// <summary>
+        /// The ChatRoomUser items that the current ChildList holds and that UserCount counts.
+        /// </summary>
+        private int childUserCount;
+
+        /// <summary>
         /// 子聊天室
         /// </summary>
         public ObservableCollection<ChatRoomBaseInfo> ChildList
@@ -152,7 +158,7 @@ namespace FENVEVEX.QL.Model
             {
                 // Set runs first, so ChildList already returns the new collection when the handler
                 // is attached below. A handler hooked to an earlier collection is never detached,
-                // so changes to that old collection still adjust this room's count.
+                // but it ignores the changes of a collection that is no longer ChildList.
                 Set<ObservableCollection<ChatRoomBaseInfo>>(ref this.childList, value);
                 if (value != null)
                 {
@@ -161,6 +167,10 @@ namespace FENVEVEX.QL.Model
                     // so a subtree moved in or out does not carry its users' counts along.
                     ChildList.CollectionChanged += (s, e) =>
                         {
+                            if (s != this.childList)
+                            {
+                                return;
+                            }
                             int addCount = 0;
                             if (e.NewItems != null)
                             {
@@ -179,14 +189,18 @@ namespace FENVEVEX.QL.Model
                             }
                             // A Replace event counts both sides, so swapping one user for another
                             // leaves the count unchanged; a Reset event carries no OldItems, so
-                            // clearing the collection does not lower the count.
+                            // clearing the collection takes off every user it held.
+                            if (e.Action == NotifyCollectionChangedAction.Reset)
+                            {
+                                removeCount = childUserCount;
+                            }
+                            childUserCount += addCount - removeCount;
                             StaticticsUserCount(addCount, removeCount);
                         };
                 }
                 Console.WriteLine(string.Format("CurrentName {0} ParentName {1} ChildCount {2}", this.ChatRoomName, this.Parent == null ? string.Empty : this.Parent.ChatRoomName, value == null ? 0 : value.Count));
-                // The new collection's existing users are added on top of the current count, and
-                // the old collection's users are never subtracted. Assigning two lists with 3
-                // users each raises UserCount by 6.
+                // The new collection's existing users take the place of the old collection's
+                // users in the count. Assigning two lists with 3 users each leaves UserCount at 3.
                 int count = 0;
                 if (value != null && value.Count > 0)
                 {
@@ -195,7 +209,8 @@ namespace FENVEVEX.QL.Model
                         count += item is ChatRoomUser ? 1 : 0;
                     }
                 }
-                StaticticsUserCount(count, 0);
+                StaticticsUserCount(count, childUserCount);
+                childUserCount = count;
             }
         }
 
@@ -329,8 +344,8 @@ namespace FENVEVEX.QL.Model
             this.ChatRoomName = apiModel.ChatRoomName;
             this.ChatRoomPwd = apiModel.ChatRoomPassword;
             this.IsControlMike = apiModel.IsControlMike;
-            // The transfer field IsForbidControlMai feeds IsForbidRobberyMike, and nothing writes
-            // it back to the server in ConverToApiModel.
+            // The transfer field IsForbidControlMai feeds IsForbidRobberyMike, and ConverToApiModel
+            // writes it back.
             this.IsForbidRobberyMike = apiModel.IsForbidControlMai;
             this.MikeType = apiModel.MikeType;
             this.Template = apiModel.TemplateId;
@@ -364,13 +379,13 @@ namespace FENVEVEX.QL.Model
             }
             if (apiModel.ChatRoomImagePlayBack != null && !String.IsNullOrEmpty(apiModel.ChatRoomImagePlayBack.ImageList))
             {
-                // ImageList is a JSON array of image objects. Every image gets the one playback
-                // record's Id, since the server holds all images under a single record.
-                var imageList = Newtonsoft.Json.JsonConvert.DeserializeObject<IList<ChatRoomImagePlayBack>>(apiModel.ChatRoomImagePlayBack.ImageList);
+                // ImageList is the JSON array of image paths that ConverToApiModel writes. Every
+                // image gets the one playback record's Id, since the server holds all images under
+                // a single record.
+                var imageList = Newtonsoft.Json.JsonConvert.DeserializeObject<IList<string>>(apiModel.ChatRoomImagePlayBack.ImageList);
                 foreach (var item in imageList)
                 {
-                    item.Id = apiModel.ChatRoomImagePlayBack.Id;
-                    this.ChatRoomImagePlayBackList.Add(item);
+                    this.ChatRoomImagePlayBackList.Add(new ChatRoomImagePlayBack() { Id = apiModel.ChatRoomImagePlayBack.Id, ImagePath = item });
                 }
             }
             if (apiModel.ChatRoomNoticeList != null && apiModel.ChatRoomNoticeList.Count > 0)
@@ -447,6 +462,7 @@ namespace FENVEVEX.QL.Model
                 IsForbidAllInput = chatRoom.Config.IsForbidAllInput,
                 IsForbidTouristInput = chatRoom.Config.IsForbidTouristInput,
                 IsControlMike = chatRoom.IsControlMike,
+                IsForbidControlMai = chatRoom.IsForbidRobberyMike,
                 MikeType = chatRoom.MikeType,
                 NIMChatRoomId = chatRoom.NimChatRoomId,
                 NIMParentChatRoomId = parentChatRoomNimId,

@@ -90,10 +90,10 @@ namespace FENVEVEX.QL.Model
             model.StartValidDateTime = api_res.StartValidDateTime;
             model.EndValidDateTime = api_res.EndValidDateTime;
             model.SkuList = api_res.SkuList;
-            // Introduction must not be null here or Length throws. The app view cuts at 20
-            // characters and the store view at 42, each adding "..." only when longer.
-            model.SubIntroduction = api_res.Introduction.Length > 20 ? api_res.Introduction.Substring(0, 20) + "..." : api_res.Introduction;
-            model.SubIntroResDetail = api_res.Introduction.Length > 42 ? api_res.Introduction.Substring(0, 42) + "..." : api_res.Introduction;
+            // A null Introduction leaves both null. The app view cuts at 20 characters and the
+            // store view at 42, each adding "..." only when longer.
+            model.SubIntroduction = api_res.Introduction?.Length > 20 ? api_res.Introduction.Substring(0, 20) + "..." : api_res.Introduction;
+            model.SubIntroResDetail = api_res.Introduction?.Length > 42 ? api_res.Introduction.Substring(0, 42) + "..." : api_res.Introduction;
             // Prices start empty so a resource with no SKUs shows blank text rather than null.
             model.Price = "";
             model.QLMoney = "";

@@ -87,7 +87,7 @@ namespace FENVEVEX.QL.Tests
             IsForbidAllInput = true, IsControlMike = true, IsForbidControlMai = true, MikeType = Enums.MikeType.麦序,
             TemplateId = Enums.ChatRoomTemplate.LiveBroadcast,
             ChatRoomConfig = new Api_ChatRoomConfig { Id = "c1", ChatRoomMaxCount = 50, RmtpPushVAudioUrl = "rtmp://a", TouristPublicWaiTtime = 5 },
-            ChatRoomImagePlayBack = new Api_ChatRoomImagePlayBack { Id = "p1", ImageList = "[{\"ImagePath\":\"a.png\"},{\"ImagePath\":\"b.png\"}]" },
+            ChatRoomImagePlayBack = new Api_ChatRoomImagePlayBack { Id = "p1", ImageList = "[\"a.png\",\"b.png\"]" },
             ChatRoomNoticeList = new List<Api_ChatRoomNotice> { new Api_ChatRoomNotice { Id = "n1", NoticeContent = "hello", NoticeType = 2 } }
         };
 
@@ -105,13 +105,13 @@ namespace FENVEVEX.QL.Tests
             Assert.True(room.IsForbidRobberyMike);
             Assert.Equal(Enums.ChatRoomTemplate.LiveBroadcast, room.Template);
             Assert.Equal(("rtmp://a", 50, 5), (room.Config.RtmpPushAudioUrl, room.Config.ChatRoomMaxCount, room.Config.TouristPublicWaiTtime));
-            Assert.Equal(new[] { "p1", "p1" }, room.ChatRoomImagePlayBackList.Select(i => i.Id));
+            Assert.Equal(new[] { ("p1", "a.png"), ("p1", "b.png") }, room.ChatRoomImagePlayBackList.Select(i => (i.Id, i.ImagePath)));
             Assert.Equal("hello", room.ChatRoomNoticeList.Single().NoticeContent);
 
             var parent = new ChatRoom { ChatRoomId = "root" };
             room.Parent = parent;
             var back = ChatRoom.ConverToApiModel(room, 77);
-            Assert.Equal(("r1", "root", 77, "s2", Enums.MikeType.麦序), (back.Id, back.ParentChatRoomId, back.NIMParentChatRoomId, back.SchoolId, back.MikeType));
+            Assert.Equal(("r1", "root", 77, "s2", Enums.MikeType.麦序, true), (back.Id, back.ParentChatRoomId, back.NIMParentChatRoomId, back.SchoolId, back.MikeType, back.IsForbidControlMai));
             Assert.Equal("rtmp://a", back.ChatRoomConfig.RmtpPushVAudioUrl);
             Assert.Equal("[\"a.png\",\"b.png\"]", back.ChatRoomImagePlayBack.ImageList);
             Assert.Equal(2, back.ChatRoomNoticeList.Single().NoticeType);
@@ -135,6 +135,13 @@ namespace FENVEVEX.QL.Tests
             child.ChildList.Remove(user);
             child.ChildList.RemoveAt(0);
             Assert.Equal((1, 1), (child.UserCount, root.UserCount));
+
+            var oldList = child.ChildList;
+            child.ChildList = new ObservableCollection<ChatRoomBaseInfo> { new ChatRoomUser(), new ChatRoomUser(), new ChatRoomUser() };
+            oldList.Add(new ChatRoomUser());
+            Assert.Equal((3, 3), (child.UserCount, root.UserCount));
+            child.ChildList.Clear();
+            Assert.Equal((0, 0), (child.UserCount, root.UserCount));
 
             child.ChatRoomId = "c";
             Assert.Same(child, root.GetChildChatRoomById("c"));
@@ -217,6 +224,7 @@ namespace FENVEVEX.QL.Tests
                 SkuList = new List<QLResourceSkuList> { new QLResourceSkuList { DeductionPrice = 5, DeductionAmount = 8, ResourcesPrice = 9, BuyType = 1 }, new QLResourceSkuList { DeductionPrice = 2, DeductionAmount = 8, ResourcesPrice = 4, BuyType = 0 } }
             });
             Assert.Equal((Enums.ToolsType.QLSuperMarket, 23, "2 - 5", "8", "4 - 9", false), (resource.AppsType, resource.SubIntroduction.Length, resource.Price, resource.QLMoney, resource.Originalprice, resource.IsCustomerService));
+            Assert.Null(QLResource.Converter(new Api_Resource { Id = "n" }).SubIntroduction);
         }
     }
 }
