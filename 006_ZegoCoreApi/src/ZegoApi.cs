@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace ZegoCoreApi
 {
@@ -17,11 +18,11 @@ namespace ZegoCoreApi
 		public delegate void _AllocateAndStart();
 		/// <summary>
 		/// The byref ints let the handler write back the lengths, rate and channel count it
-		/// actually filled. The arrays are copied in and out by the marshaler, so writes to them
-		/// must stay within the buffer sizes the SDK passes.
+		/// actually filled. pData and pSideInfo point at the SDK's own buffers, which the handler
+		/// fills in place (for example with Marshal.Copy) within the sizes the SDK passes.
 		/// </summary>
 		[UnmanagedFunctionPointer(CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-		public delegate void _OnAuxCallbackEx(Byte[] pData, ref int pDataLen, ref int pSampleRate, ref int pNumChannels, Byte[] pSideInfo, ref int pSideInfoLen,  ref bool bPacket);
+		public delegate void _OnAuxCallbackEx(IntPtr pData, ref int pDataLen, ref int pSampleRate, ref int pNumChannels, IntPtr pSideInfo, ref int pSideInfoLen,  ref bool bPacket);
 		[UnmanagedFunctionPointer(CallingConvention.StdCall, CharSet = CharSet.Ansi)]
 		public delegate void _OnCaptureSoundLevelUpdate(IntPtr pCaptureSoundLevel);
 		[UnmanagedFunctionPointer(CallingConvention.StdCall, CharSet = CharSet.Ansi)]
@@ -267,7 +268,7 @@ namespace ZegoCoreApi
 		public static extern int DeleteCustomPublishTarget(string rtmpUrl,string streamID);
 
 		[DllImport("dll\\zego\\ZegoApi.dll", EntryPoint = "GetDefaultAudioDeviceId", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-		public static extern void GetDefaultAudioDeviceId(int deviceType, ref string deviceId, ref int deviceIdLength);
+		public static extern void GetDefaultAudioDeviceId(int deviceType, StringBuilder deviceId, ref int deviceIdLength);
 
 		[DllImport("dll\\zego\\ZegoApi.dll", EntryPoint = "SetSpeakerDeviceMute", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		public static extern void SetSpeakerDeviceMute(string deviceId, bool mute);
