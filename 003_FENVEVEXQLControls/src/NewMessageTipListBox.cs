@@ -101,9 +101,10 @@ namespace FENVEVEX.QL.Controls
         protected override void OnItemsChanged(NotifyCollectionChangedEventArgs e)
         {
             // Items can change before the template is applied. Until then there is no
-            // ScrollViewer, so the change is not passed to base either.
+            // ScrollViewer, so the change only goes to base.
             if (scrollViewer == null)
             {
+                base.OnItemsChanged(e);
                 return;
             }
 

@@ -83,7 +83,7 @@ namespace FENVEVEX.QL.Controls
           "IsImage",
           typeof(bool),
           typeof(QLChatMessageControl),
-          new PropertyMetadata(false));
+          new PropertyMetadata(false, OnTextChanged));
         #endregion
 
         #region 【属性定义】
@@ -225,7 +225,7 @@ namespace FENVEVEX.QL.Controls
                 return;
             }
 
-            var texts = Regex.Split(this.Text, @"(\[[^\]]+\]|https?:\/\/[^\s]+)");
+            var texts = Regex.Split(this.Text, @"(\[[^\]]+\]|(?:https|http|ftp|rtsp|mms)?:\/\/[^\s]+)");
             foreach (var text in texts)
             {
                 // A token counts only if it starts with one of these prefixes and also ends with
@@ -314,9 +314,9 @@ namespace FENVEVEX.QL.Controls
                 }
 
                 #region 显示链接
-                // This match is not anchored and the scheme is optional. Any segment containing
-                // "://" followed by non-space characters becomes a link, including ftp, rtsp and
-                // mms addresses, which the split leaves inside text segments.
+                // This match is not anchored and the scheme is optional. The split above already
+                // cuts every such address, ftp, rtsp and mms included, out of the words around it,
+                // so only the address itself becomes a link.
                 if (Regex.IsMatch(text, HttpRegex))
                 {
                     // Tag keeps the raw text. Link_Click validates it before opening.

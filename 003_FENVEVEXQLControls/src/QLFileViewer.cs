@@ -46,8 +46,8 @@ namespace FENVEVEX.QL.Controls
         /// </summary>
         public string FileName
         {
-            // The default is "", so an unset name reads as an empty string.
-            get { return GetValue(FileNameProperty).ToString(); }
+            // The default is "", so an unset name reads as an empty string; a null name reads as null.
+            get { return (string)GetValue(FileNameProperty); }
             set { SetValue(FileNameProperty, value); }
         }
 
@@ -66,7 +66,7 @@ namespace FENVEVEX.QL.Controls
         /// </summary>
         public string FileExtension
         {
-            get { return GetValue(FileExtensionProperty).ToString(); }
+            get { return (string)GetValue(FileExtensionProperty); }
             set { SetValue(FileExtensionProperty, value); }
         }
 

@@ -84,7 +84,8 @@ namespace FENVEVEX.QL.Controls
             if (!this.IsLoaded)
                 return;
 
-            if (string.IsNullOrEmpty(this.Text))
+            // An emptied field keeps the label up while it has focus, as OnGotFocus lifts it.
+            if (string.IsNullOrEmpty(this.Text) && !this.IsFocused)
             {
                 this.WaterRemarkState = WaterRemarkState.Normal;
             }

@@ -23,6 +23,11 @@ namespace FENVEVEX.QL.Controls.NotifyControl
 
         private bool AutoClose;
 
+        /// <summary>
+        /// The auto-close timer, released when the notification is closed by hand.
+        /// </summary>
+        private System.Timers.Timer time;
+
         public CoursePreviewNotify()
         {
             InitializeComponent();
@@ -71,7 +76,7 @@ namespace FENVEVEX.QL.Controls.NotifyControl
             // Whole seconds left until the deadline. A deadline that has passed, or is under one
             // second away, gives 0 or less.
             var secs = (int)timeSpan.TotalSeconds;
-            System.Timers.Timer time = new System.Timers.Timer();
+            time = new System.Timers.Timer();
             // Runs on a thread-pool thread, not the UI thread, and throws if nothing has
             // subscribed to Close.
             time.Elapsed += (s, e) => {
@@ -87,7 +92,9 @@ namespace FENVEVEX.QL.Controls.NotifyControl
                 secs = 300000;
             }
 
-            time.Interval = 1000* secs;
+            // A timer waits at most int.MaxValue ms (about 24.8 days), so a later deadline closes
+            // the notification after that wait.
+            time.Interval = Math.Min(1000d * secs, int.MaxValue);
             time.Enabled = true;
             time.Start();
         }
@@ -101,11 +108,13 @@ namespace FENVEVEX.QL.Controls.NotifyControl
                 this.OnConfirmResult();
             });
 
+            time?.Dispose();
             Close();
         }
 
         private void btn_Close_Click(object sender, RoutedEventArgs e)
         {
+            time?.Dispose();
             Close();
         }
 
