@@ -588,10 +588,10 @@ namespace FENVEVEX.QL.APIService
                             request.Content = new StringContent(paramStr, Encoding.UTF8, contentType);
                         }
 
-                        var result = client.SendAsync(request).Result;
                         // The status code is not checked here. An error reply body is returned as
                         // if it succeeded and is only judged when it is parsed.
-                        return result.Content.ReadAsStringAsync().Result;
+                        using (var result = client.SendAsync(request).Result)
+                            return result.Content.ReadAsStringAsync().Result;
                     }
                 }
             }
@@ -633,7 +633,8 @@ namespace FENVEVEX.QL.APIService
                 {
                     client.Timeout = _baseParam.ApiTimeOut;
 
-                    return client.GetAsync(url).Result.Content.ReadAsStringAsync().Result;
+                    using (var result = client.GetAsync(url).Result)
+                        return result.Content.ReadAsStringAsync().Result;
                 }
             }
             catch (AggregateException ax)
@@ -681,8 +682,9 @@ namespace FENVEVEX.QL.APIService
             }
             if (exception != null)
             {
-                // Every failure, whether network or parse, yields an empty Api_NimHistory and is
-                // not logged. Callers cannot tell a failure from an empty history.
+                // Every failure, whether network or parse, is logged and yields an empty
+                // Api_NimHistory whose Code stays 0.
+                logger.Error(exception, $"GetNIMResponse {apiPath}");
                 response = new Api_NimHistory();
             }
             else
@@ -691,8 +693,9 @@ namespace FENVEVEX.QL.APIService
                 {
                     response = JsonConvert.DeserializeObject<Api_NimHistory>(result);
                 }
-                catch (Exception)
+                catch (Exception deEx)
                 {
+                    logger.Error(deEx, $"GetNIMResponse {apiPath} Result {result}");
                     response = new Api_NimHistory();
                 }
             }
@@ -715,9 +718,9 @@ namespace FENVEVEX.QL.APIService
             // always are.
             byte[] bytes = Encoding.Default.GetBytes(appSecret + nonce + curTime);
 
-            System.Security.Cryptography.SHA1CryptoServiceProvider sha1 = new System.Security.Cryptography.SHA1CryptoServiceProvider();
-
-            byte[] result = sha1.ComputeHash(bytes);
+            byte[] result;
+            using (System.Security.Cryptography.SHA1CryptoServiceProvider sha1 = new System.Security.Cryptography.SHA1CryptoServiceProvider())
+                result = sha1.ComputeHash(bytes);
 
             char[] lookup = { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', 'a', 'b', 'c', 'd', 'e', 'f' };
             int i = result.Length;

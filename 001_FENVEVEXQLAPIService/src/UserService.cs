@@ -2,6 +2,7 @@ using FENVEVEX.QL.Model;
 using FENVEVEX.QL.Model.API;
 using static FENVEVEX.QL.Model.Enums;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 /* 
 * 命名空间: FENVEVEX.QL.APIService.UserService
@@ -154,9 +155,8 @@ namespace FENVEVEX.QL.APIService
             {
                 actionName = "GetSmsCodeByBind";
             }
-            // Phone and token go into the query string unescaped; a token containing + or & would
-            // reach the server altered.
-            return _apiService.GetResponse(ApiType.Business, "Api/Common/" + actionName, "?phone=" + phone + "&token=" + token, HttpMethod.Get,"application/json");
+            // The token is escaped, so one containing + or & reaches the server unaltered.
+            return _apiService.GetResponse(ApiType.Business, "Api/Common/" + actionName, "?phone=" + phone + "&token=" + WebUtility.UrlEncode(token), HttpMethod.Get,"application/json");
         }
 
         /// <summary>
@@ -236,9 +236,8 @@ namespace FENVEVEX.QL.APIService
         /// <returns></returns>
         public ApiResponse UpdateUserHeadUrl(string path)
         {
-            // The path is concatenated without URL encoding, so a path containing ? or & would be
-            // split into extra query parameters.
-            return _apiService.GetResponse(ApiType.Business, "Api/UserInfo/UpdateUserHeadUrl", "?headUrl=" + path, HttpMethod.Get, "application/json");
+            // The path is escaped, so one containing ? or & stays a single query parameter.
+            return _apiService.GetResponse(ApiType.Business, "Api/UserInfo/UpdateUserHeadUrl", "?headUrl=" + WebUtility.UrlEncode(path), HttpMethod.Get, "application/json");
         }
 
         /// <summary>
