@@ -1,7 +1,7 @@
 /*
  * Stand-in for the live audio/video vendor's native SDK, dll\zego\ZegoApi.dll, which cannot be had
  * here. It drives no device and no media service: it exports, with the names and signatures of
- * 006_ZegoCoreApi/src/ZegoApi.cs, only the functions that the example calls, keeps each callback
+ * ZegoCoreApi/ZegoApi.cs, only the functions that the example calls, keeps each callback
  * registered through a Regsit... function, and answers every call at once with success, firing the
  * matching callback before it returns.
  */
