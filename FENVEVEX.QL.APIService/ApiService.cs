@@ -73,7 +73,7 @@ namespace FENVEVEX.QL.APIService
             }
             return url;
         }
-        private string Post(ApiType apiType, string apiPath, object param, out Exception exception, string contentType = "application/json")
+        private string Post(ApiType apiType, string apiPath, object param, out Exception exception, string contentType = ContentType_Json)
         {
             exception = null;
             var url = string.Empty;
@@ -534,7 +534,7 @@ namespace FENVEVEX.QL.APIService
         }
 
         #region nim history
-        private string NoHeadPost(ApiType apiType, string apiPath, object param, out Exception exception, string contentType = "application/json")
+        private string NoHeadPost(ApiType apiType, string apiPath, object param, out Exception exception, string contentType = ContentType_Json)
         {
             exception = null;
             try
@@ -542,14 +542,9 @@ namespace FENVEVEX.QL.APIService
                 // A Guid without hyphens, in lowercase: 32 hex characters, unique per request.
                 string Nonce = Guid.NewGuid().ToString().Replace("-", "").ToLower();
 
-                string CurTime;
-                {
-                    // Seconds since the Unix epoch. 621355968000000000 is the tick count of
-                    // 1970-01-01 UTC, and one second is 10,000,000 ticks. For example,
-                    // 621355968600000000 ticks gives "60". The signed service compares this
-                    // against its own clock.
-                    CurTime = (((DateTime.UtcNow.ToUniversalTime().Ticks - 621355968000000000) / 10000000).ToString());
-                }
+                // Seconds since the Unix epoch, so one minute past 1970-01-01 UTC gives "60". The
+                // signed service compares this against its own clock.
+                string CurTime = ((DateTime.UtcNow.Ticks - DateTime.UnixEpoch.Ticks) / TimeSpan.TicksPerSecond).ToString();
 
                 // The stamp is left off on purpose, so the signed endpoint receives the path
                 // exactly as given, with no extra "t" query parameter.
@@ -602,7 +597,7 @@ namespace FENVEVEX.QL.APIService
                 // exception.
                 if (ax.Message.ToLower().Contains("task was canceled"))
                 {
-                    exception = new Exception($"request was time out");
+                    exception = new Exception("request was time out");
                 }
                 else
                 {
@@ -641,7 +636,7 @@ namespace FENVEVEX.QL.APIService
             {
                 if (ax.Message.ToLower().Contains("task was canceled"))
                 {
-                    exception = new Exception($"request was time out");
+                    exception = new Exception("request was time out");
                 }
                 else
                 {
@@ -739,8 +734,8 @@ namespace FENVEVEX.QL.APIService
         {
             // The inner exception is preferred because HttpClient wraps socket and DNS errors in
             // an outer message. The first three checks match localized OS error texts.
-            var indd = exception.InnerException ?? exception;
-            var errInfo = indd.Message;
+            var cause = exception.InnerException ?? exception;
+            var errInfo = cause.Message;
 
             if (errInfo.Contains("向一个无法连接的网络尝试了一个套接字操作"))
             {

@@ -874,12 +874,11 @@ namespace FENVEVEX.QL.APIService
         /// 根据主教室id获取主教室Banner
         /// </summary>
         /// <returns></returns>
-        public ApiResponse<List<ChatRoomBanner>> GetChatRoomBannersByChatRoomId(string chatRooId)
+        public ApiResponse<List<ChatRoomBanner>> GetChatRoomBannersByChatRoomId(string chatRoomId)
         {
-            // The parameter's chatRooId spelling is kept as it is. It is sent as ChatRoomId.
             var param = new
             {
-                ChatRoomId = chatRooId
+                ChatRoomId = chatRoomId
             };
             // This lookup uses POST with a body, not GET.
             return _apiService.GetResponse<List<ChatRoomBanner>>(ApiType.YYServer, "Api/ChatRoom/GetBannerByChatRoomId", param, HttpMethod.Post, "application/json");

@@ -168,7 +168,7 @@ namespace FENVEVEX.QL.APIService
                     new {
                          // SendType is 1 when the content contains an image, and 0 otherwise.
                          // LogTime is the client's local time at the moment of the call, not UTC.
-                         SendType = isContainsImage==true?1:0,
+                         SendType = isContainsImage ? 1 : 0,
                          LogContent = content,
                          LogTime = System.DateTime.Now
                     }

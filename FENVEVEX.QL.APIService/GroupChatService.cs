@@ -94,11 +94,11 @@ namespace FENVEVEX.QL.APIService
         }
 
         /// <summary>
-        /// The parameter spelling stands as it is; the server field is isnodisturb.
+        /// The server field is isnodisturb.
         /// </summary>
-        public ApiResponse EditDisture(string groupId, bool nodisture)
+        public ApiResponse EditDisture(string groupId, bool noDisturb)
         {
-            object postData = new { group_id = groupId, isnodisturb = nodisture };
+            object postData = new { group_id = groupId, isnodisturb = noDisturb };
             return _apiService.GetResponse(ApiType.OperationApi, "/Api/Group/EditDisture", postData, HttpMethod.Post);
         }
 

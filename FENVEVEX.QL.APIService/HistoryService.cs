@@ -2,6 +2,7 @@ using FENVEVEX.QL.Model;
 using FENVEVEX.QL.Model.API;
 using static FENVEVEX.QL.Model.Enums;
 using NIM;
+using System.Collections.Generic;
 using System.Net.Http;
 
 namespace FENVEVEX.QL.APIService
@@ -92,11 +93,11 @@ namespace FENVEVEX.QL.APIService
             return _apiService.GetResponse(ApiType.OperationApi, "Api/MessageHistory/RecallMessage", new { msg_id = msgId, talk_id = talkId }, HttpMethod.Post);
         }
 
-        public ApiResponse<System.Collections.Generic.IList<Api_MessageHistory>> GetHistory(string talkId, long sendTime, SessionType sessionType, NIMMessageType? messageType)
+        public ApiResponse<IList<Api_MessageHistory>> GetHistory(string talkId, long sendTime, SessionType sessionType, NIMMessageType? messageType)
         {
             // Page size is fixed at 50, and send_time is the paging cursor. A null messageType is
             // sent as type null.
-            return _apiService.GetResponse<System.Collections.Generic.IList<Api_MessageHistory>>(ApiType.OperationApi, "Api/MessageHistory/GetMessageHistoryList", new { talk_id = talkId, send_time = sendTime, session_type = (int)sessionType, count = 50, type = messageType }, HttpMethod.Post);
+            return _apiService.GetResponse<IList<Api_MessageHistory>>(ApiType.OperationApi, "Api/MessageHistory/GetMessageHistoryList", new { talk_id = talkId, send_time = sendTime, session_type = (int)sessionType, count = 50, type = messageType }, HttpMethod.Post);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace FENVEVEX.QL.APIService
         {
             // For GET calls, the third argument is a ready-made query string that starts with "?".
             // The id is concatenated without encoding.
-            return _apiService.GetResponse<SchoolTermDetailsModel>(ApiType.Api, "Api/UserCoupon/GetSchoolTermInfoBySchoolId", ("?schoolId=" + schoolid), HttpMethod.Get);
+            return _apiService.GetResponse<SchoolTermDetailsModel>(ApiType.Api, "Api/UserCoupon/GetSchoolTermInfoBySchoolId", "?schoolId=" + schoolid, HttpMethod.Get);
         }
 
         public ApiResponse<object> UpdateVIPRenewDeduct(object param)

@@ -37,12 +37,11 @@ namespace FENVEVEX.QL.APIService
         }
 
         /// <summary>
-        /// The parameter spelling stands as it is. The session type goes to the server as a plain
-        /// int.
+        /// The session type goes to the server as a plain int.
         /// </summary>
-        public IntApiResponse AddSessionRecord(string studentId, string linkerId, int sesstionType, string talkId)
+        public IntApiResponse AddSessionRecord(string studentId, string linkerId, int sessionType, string talkId)
         {
-            return _apiService.GetIntResponse(ApiType.OperationApi, "Api/Teacher/AddSessionRecord", new { student_id = studentId, linker_id = linkerId, session_type = sesstionType, talk_id = talkId }, HttpMethod.Post);
+            return _apiService.GetIntResponse(ApiType.OperationApi, "Api/Teacher/AddSessionRecord", new { student_id = studentId, linker_id = linkerId, session_type = sessionType, talk_id = talkId }, HttpMethod.Post);
         }
     }
 }
