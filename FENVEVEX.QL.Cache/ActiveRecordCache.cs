@@ -69,7 +69,7 @@ namespace FENVEVEX.QL.Cache {
                 // Dapper binds these property names to the @ parameters; the insert lists no
                 // columns, so the values must stay in the table's column order: Id, UserId,
                 // ChatroomId, SchoolId, RecordTime.
-                var uChat = new {
+                var record = new {
                     id = Guid.NewGuid().ToString(),
                     userId,
                     chatroomId,
@@ -77,7 +77,7 @@ namespace FENVEVEX.QL.Cache {
                     recordTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                 };
                 using (var sqlCon = SQLiteCon)
-                    sqlCon.Execute("insert into ActiveTime values(@id,@userId,@chatroomId,@schoolId,@recordTime)", uChat);
+                    sqlCon.Execute("insert into ActiveTime values(@id,@userId,@chatroomId,@schoolId,@recordTime)", record);
                 Console.ForegroundColor = ConsoleColor.Green;
                 Console.WriteLine("聊天室挂机记录添加成功！ " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 Console.ResetColor();
@@ -97,14 +97,13 @@ namespace FENVEVEX.QL.Cache {
         /// <returns></returns>
         public int GetActiveRecordCount(string userId, string chatroomId, string schoolId) {
             try {
-                var uChat = new {
+                var parameters = new {
                     userId,
                     chatroomId,
                     schoolId
                 };
                 using (var sqlCon = SQLiteCon) {
-                    int count = 0;
-                    count = sqlCon.QueryFirst<int>("select count(1) from ActiveTime where UserId=@userId and ChatroomId=@chatroomId and SchoolId=@schoolId", uChat);
+                    int count = sqlCon.QueryFirst<int>("select count(1) from ActiveTime where UserId=@userId and ChatroomId=@chatroomId and SchoolId=@schoolId", parameters);
                     Console.ForegroundColor = ConsoleColor.Green;
                     // The shown minutes assume one record per five minutes, e.g. 12 records print
                     // 60.
@@ -127,9 +126,8 @@ namespace FENVEVEX.QL.Cache {
         /// </summary>
         public void DeleteActiveRecord(string userId, string chatroomId, string schoolId) {
             try {
-                var recordTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 using (var sqlCon = SQLiteCon)
-                    sqlCon.Execute("delete from ActiveTime where UserId=@userId and ChatroomId=@chatroomId and SchoolId=@schoolId", new { userId, chatroomId, schoolId, recordTime });
+                    sqlCon.Execute("delete from ActiveTime where UserId=@userId and ChatroomId=@chatroomId and SchoolId=@schoolId", new { userId, chatroomId, schoolId });
                 Console.ForegroundColor = ConsoleColor.Green;
                 Console.WriteLine("挂机时长已满一小时，清空记录！");
                 Console.ResetColor();

@@ -64,7 +64,7 @@ namespace FENVEVEX.QL.Cache {
             errorMsg = string.Empty;
             try {
                 using (var sqlCon = SQLiteCon) {
-                    string sql = $@"PRAGMA table_info('GroupNotice')";
+                    string sql = @"PRAGMA table_info('GroupNotice')";
                     var columns = sqlCon.Query<SqliteDbColumnsModel>(sql).ToList();
                     if (columns.FirstOrDefault(w => w.Name == "SenderName") == null) {
                         sql = "ALTER TABLE GroupNotice ADD COLUMN SenderName nvarchar";
@@ -77,7 +77,7 @@ namespace FENVEVEX.QL.Cache {
                 Console.WriteLine("检查最新群聊数据库表文件字段异常 " + ex.Message);
                 // The caller gets a fixed message here, not the exception text, which only goes to
                 // the console.
-                errorMsg = $"检查最新群聊数据库表文件字段异常";
+                errorMsg = "检查最新群聊数据库表文件字段异常";
                 Console.ResetColor();
                 return false;
             }
