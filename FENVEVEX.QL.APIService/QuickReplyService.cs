@@ -18,11 +18,11 @@ namespace FENVEVEX.QL.APIService
             _apiService = apiService;
         }
 
-        public ApiResponse AddQuickReply(string replyContent, ReplyType replyType, string userId, string partentId)
+        public ApiResponse AddQuickReply(string replyContent, ReplyType replyType, string userId, string parentId)
         {
             // An empty or null user id or parent id is sent as "0", so "0" is the server's value
             // for none. The replyType enum is serialized as Newtonsoft's default gives it.
-            return _apiService.GetResponse(ApiType.OperationApi, "Api/QuickReply/AddQuickReply", new { reply_content = replyContent, replyType = replyType, user_id = string.IsNullOrEmpty(userId) ? "0" : userId, parentId = string.IsNullOrEmpty(partentId) ? "0" : partentId }, HttpMethod.Post);
+            return _apiService.GetResponse(ApiType.OperationApi, "Api/QuickReply/AddQuickReply", new { reply_content = replyContent, replyType = replyType, user_id = string.IsNullOrEmpty(userId) ? "0" : userId, parentId = string.IsNullOrEmpty(parentId) ? "0" : parentId }, HttpMethod.Post);
         }
 
         public ApiResponse UpdateQuickReply(QuickReply reply)

@@ -79,8 +79,6 @@ namespace FENVEVEX.QL.Model
             // The timeout is given in milliseconds, so 20000 becomes 00:00:20.
             ApiTimeOut = new TimeSpan(0,0,0,0, apiTimeOut);
             ClientVersion = clientVersion;
-            // OnDemand was already set above; assigning it twice has no further effect.
-            OnDemand = onDemandHost;
             NIMApiHost = nimApiHost;
             UpgradeApiHost = upgradeApiHost;
             ConsulationQueueRefresh = consulationQueueRefresh;

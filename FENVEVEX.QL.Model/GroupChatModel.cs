@@ -101,13 +101,12 @@ namespace FENVEVEX.QL.Model
         public static GroupChatModel Convert(GroupDtoModel dto)
         {
             // A null dto returns null, so callers must check the result.
-            var groupModel = default(GroupChatModel);
             if (dto == null)
             {
-                return groupModel;
+                return null;
             }
             // GroupHead keeps the constructor default because the dto carries no avatar.
-            groupModel = new GroupChatModel()
+            return new GroupChatModel()
             {
                 GroupChatId = dto.Id,
                 GroupChatNumber = dto.Number,
@@ -119,7 +118,6 @@ namespace FENVEVEX.QL.Model
                 NoDisturb = dto.NoDisturb,
                 IsForbidWords = dto.GroupForbidWords
             };
-            return groupModel;
         }
         #endregion
     }

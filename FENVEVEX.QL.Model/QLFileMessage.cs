@@ -58,7 +58,7 @@ namespace FENVEVEX.QL.Model
             ErrorMsg = string.Empty;
             TransmissionStatus = Enums.TransmissionStatus.InTransmission;
 
-            NIM.Nos.NosAPI.Upload(LocalFilePath,
+            NosAPI.Upload(LocalFilePath,
                 new UploadResultHandler((int res_code, string url) =>
                 {
                     if (res_code == 200)
@@ -139,7 +139,7 @@ namespace FENVEVEX.QL.Model
         {
             // Same two-decimal percentage as the upload; e.g. 512 of 2048 bytes gives 25.
             CurrentProgress = Math.Round((1.0 * e.CurrentSize / e.TotalSize) * 100, 2);
-            System.Console.WriteLine($"HttpDownloader_OnDownloadProgressChanged {CurrentProgress}");
+            Console.WriteLine($"HttpDownloader_OnDownloadProgressChanged {CurrentProgress}");
         }
     }
 }

@@ -43,7 +43,7 @@ namespace FENVEVEX.QL.Model
         /// </summary>
         public void UploadImage()
         {
-            NIM.Nos.NosAPI.Upload(LocalPath,
+            NosAPI.Upload(LocalPath,
              new UploadResultHandler((int res_code, string url) =>
              {
                  if (res_code == 200)

@@ -165,7 +165,7 @@ namespace FENVEVEX.QL.Model
             }
             else
             {
-                return string.Format($"{sku.FirstOrDefault().DeductionPrice} - {sku.LastOrDefault().DeductionPrice}");
+                return $"{sku.FirstOrDefault().DeductionPrice} - {sku.LastOrDefault().DeductionPrice}";
             }
         }
 
@@ -185,7 +185,7 @@ namespace FENVEVEX.QL.Model
             }
             else
             {
-                return string.Format($"{sku.FirstOrDefault().DeductionAmount} - {sku.LastOrDefault().DeductionAmount}");
+                return $"{sku.FirstOrDefault().DeductionAmount} - {sku.LastOrDefault().DeductionAmount}";
             }
         }
 
@@ -205,7 +205,7 @@ namespace FENVEVEX.QL.Model
             }
             else
             {
-                return string.Format($"{sku.FirstOrDefault().ResourcesPrice} - {sku.LastOrDefault().ResourcesPrice}");
+                return $"{sku.FirstOrDefault().ResourcesPrice} - {sku.LastOrDefault().ResourcesPrice}";
             }
         }
     }

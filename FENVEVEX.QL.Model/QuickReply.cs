@@ -29,13 +29,13 @@ namespace FENVEVEX.QL.Model
 
         public QuickReply Parent { get; set; }
 
-        public QuickReply(string id, Enums.ReplyType replyType, string content, string userId, string partenId)
+        public QuickReply(string id, Enums.ReplyType replyType, string content, string userId, string parentId)
         {
             Id = id;
             ReplyType = replyType;
             ReplyContent = content;
             UserId = userId;
-            ParentId = partenId;
+            ParentId = parentId;
 
             // Only catalogs get a ChildList, so other reply types keep a null ChildList, and an
             // ObservableCollection lets bound views see children added later.
