@@ -57,7 +57,7 @@ namespace FENVEVEX.QL.Controls
             }
             set
             {
-                SetValue(NoMoreToolipTemplateProperty, (value as DataTemplate));
+                SetValue(NoMoreToolipTemplateProperty, value);
             }
         }
         /// <summary>
@@ -71,7 +71,7 @@ namespace FENVEVEX.QL.Controls
             }
             set
             {
-                SetValue(TopToolipTemplateProperty, (value as DataTemplate));
+                SetValue(TopToolipTemplateProperty, value);
             }
         }
         /// <summary>
@@ -85,7 +85,7 @@ namespace FENVEVEX.QL.Controls
             }
             set
             {
-                SetValue(NewMessageTipTemplateProperty, (value as DataTemplate));
+                SetValue(NewMessageTipTemplateProperty, value);
             }
         }
         #endregion 属性

@@ -142,22 +142,22 @@ namespace FENVEVEX.QL.Controls
                 animation.AutoReverse = true;
                 animation.RepeatBehavior = RepeatBehavior.Forever;
                 double baseLeft = (item.RenderTransform as TranslateTransform).X;
-                int it = Interval;
+                int elapsed = Interval;
                 // Each step holds a slide over two Duration spans, one to move and one to rest,
                 // with a third Duration added as a gap. For example, with Interval 2400 and
                 // Duration 2000 the first key times are 4400 and 6400, then 10400 and 12400.
                 for (int i = 1; i <= grid_pics.Children.Count - 1; i++)
                 {
-                    it += Duration;
+                    elapsed += Duration;
                     animation.KeyFrames.Add(new EasingDoubleKeyFrame(baseLeft - this.ActualWidth * i
-                        , KeyTime.FromTimeSpan(new TimeSpan(0, 0, 0, 0, it))
+                        , KeyTime.FromTimeSpan(new TimeSpan(0, 0, 0, 0, elapsed))
                         , powerEase));
 
-                    it += Duration;
+                    elapsed += Duration;
                     animation.KeyFrames.Add(new EasingDoubleKeyFrame(baseLeft - this.ActualWidth * i
-                        , KeyTime.FromTimeSpan(new TimeSpan(0, 0, 0, 0, it))
+                        , KeyTime.FromTimeSpan(new TimeSpan(0, 0, 0, 0, elapsed))
                         , powerEase));
-                    it += Duration;
+                    elapsed += Duration;
                 }
 
                 // Every image uses the same path to TranslateTransform.X, so each image must

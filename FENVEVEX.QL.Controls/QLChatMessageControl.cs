@@ -400,7 +400,7 @@ namespace FENVEVEX.QL.Controls
         private void Link_Click(object sender, RoutedEventArgs e)
         {
             //单击Link
-            var uri = ((sender as Hyperlink).Tag as object).ToString();
+            var uri = (sender as Hyperlink).Tag.ToString();
             // Only absolute URIs with one of these schemes are opened. Anything else is dropped
             // without a message.
             if (!Uri.TryCreate(uri, UriKind.Absolute, out var target)

@@ -81,7 +81,7 @@ namespace FENVEVEX.QL.Controls
         /// <summary>
         /// 文件和图片的最大选择数量
         /// </summary>
-        public static readonly DependencyProperty MaxSelectCountProperty = DependencyProperty.Register("MaxSelectCount", typeof(int), typeof(QLInputControl), new PropertyMetadata(Convert.ToInt32("5")));
+        public static readonly DependencyProperty MaxSelectCountProperty = DependencyProperty.Register("MaxSelectCount", typeof(int), typeof(QLInputControl), new PropertyMetadata(5));
         /// <summary>
         /// 文件和图片的最大选择数量
         /// </summary>
@@ -108,7 +108,7 @@ namespace FENVEVEX.QL.Controls
         /// <summary>
         /// 最大输入字符
         /// </summary>
-        public static readonly DependencyProperty MaxLengthProperty = DependencyProperty.Register("MaxLength", typeof(int), typeof(QLInputControl), new PropertyMetadata(Convert.ToInt32("500")));
+        public static readonly DependencyProperty MaxLengthProperty = DependencyProperty.Register("MaxLength", typeof(int), typeof(QLInputControl), new PropertyMetadata(500));
         /// <summary>
         /// 最大输入字符
         /// </summary>
@@ -161,10 +161,10 @@ namespace FENVEVEX.QL.Controls
                     return false;
                 }
 
-                var temp = EmotionList.FirstOrDefault(em => em.Code == icoCode);
-                if (temp != null)
+                var emotion = EmotionList.FirstOrDefault(em => em.Code == icoCode);
+                if (emotion != null)
                 {
-                    rtb.AddImage(temp.GifPath, temp.Code);
+                    rtb.AddImage(emotion.GifPath, emotion.Code);
                     return true;
                 }
                 return false;
@@ -264,8 +264,8 @@ namespace FENVEVEX.QL.Controls
             {
                 return;
             }
-            var temp = listBox_emotion.SelectedItem as Emotion;
-            rtb.AddImage(temp.GifPath, temp.Code);
+            var emotion = listBox_emotion.SelectedItem as Emotion;
+            rtb.AddImage(emotion.GifPath, emotion.Code);
             listBox_emotion.UnselectAll();
             popup_emotion.IsOpen = false;
         }

@@ -47,10 +47,10 @@ namespace FENVEVEX.QL.Controls
             Task.Factory.StartNew(() =>
             {
                 System.Threading.Thread.Sleep(hideTime);
-                messageBox.Dispatcher.Invoke((Action)(() =>
+                messageBox.Dispatcher.Invoke(() =>
                 {
                     messageBox.Close();
-                }));
+                });
             });
 
         }

@@ -39,9 +39,7 @@ namespace FENVEVEX.QL.Controls
         /// </summary>
         public WaterRemarkState WaterRemarkState
         {
-            // The boxed enum is read back through Convert.ToInt32 and cast, so any stored value
-            // with an integer form becomes a WaterRemarkState.
-            get { return (WaterRemarkState)Convert.ToInt32(GetValue(WaterRemarkStateProperty)); }
+            get { return (WaterRemarkState)GetValue(WaterRemarkStateProperty); }
             set { SetValue(WaterRemarkStateProperty, value); }
         }
 
@@ -133,19 +131,19 @@ namespace FENVEVEX.QL.Controls
             // template must host txtRemark in a grid with at least two rows.
             var gridRow = this.WaterRemarkState == WaterRemarkState.Normal ? 1 : 0;
             Storyboard sb = new Storyboard();
-            var da1 = new DoubleAnimationUsingKeyFrames();
-            da1.KeyFrames.Add(new EasingDoubleKeyFrame(fontSize, this.animationTimeSpan, this.animationEasingFunction));
-            Storyboard.SetTargetProperty(da1, new PropertyPath("(TextBlock.FontSize)"));
+            var fontSizeAnimation = new DoubleAnimationUsingKeyFrames();
+            fontSizeAnimation.KeyFrames.Add(new EasingDoubleKeyFrame(fontSize, this.animationTimeSpan, this.animationEasingFunction));
+            Storyboard.SetTargetProperty(fontSizeAnimation, new PropertyPath("(TextBlock.FontSize)"));
             // txtRemark comes from the template; if the template has no TextBlock named txtRemark,
             // this target is null and the storyboard cannot resolve it.
-            Storyboard.SetTarget(da1, this.txtRemark);
-            sb.Children.Add(da1);
+            Storyboard.SetTarget(fontSizeAnimation, this.txtRemark);
+            sb.Children.Add(fontSizeAnimation);
 
-            var da2 = new Int32AnimationUsingKeyFrames();
-            da2.KeyFrames.Add(new EasingInt32KeyFrame(gridRow, this.animationTimeSpan, this.animationEasingFunction));
-            Storyboard.SetTargetProperty(da2, new PropertyPath("(Grid.Row)"));
-            Storyboard.SetTarget(da2, this.txtRemark);
-            sb.Children.Add(da2);
+            var gridRowAnimation = new Int32AnimationUsingKeyFrames();
+            gridRowAnimation.KeyFrames.Add(new EasingInt32KeyFrame(gridRow, this.animationTimeSpan, this.animationEasingFunction));
+            Storyboard.SetTargetProperty(gridRowAnimation, new PropertyPath("(Grid.Row)"));
+            Storyboard.SetTarget(gridRowAnimation, this.txtRemark);
+            sb.Children.Add(gridRowAnimation);
 
             // Each change starts a new storyboard that hands off from the current animated values,
             // so a quick focus-in and focus-out reverses smoothly.

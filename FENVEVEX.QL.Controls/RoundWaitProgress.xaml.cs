@@ -129,7 +129,7 @@ namespace FENVEVEX.QL.Controls
         public string WaitText
         {
             // Throws if the value is set to null, because ToString is called on the stored object.
-            get { return ((object)GetValue(WaitTextProperty)).ToString(); }
+            get { return GetValue(WaitTextProperty).ToString(); }
             set { SetValue(WaitTextProperty, value); }
         }
 
@@ -201,7 +201,7 @@ namespace FENVEVEX.QL.Controls
             foreach (FrameworkElement item in ControlList)
             {
                 //设置RotateTransform.Angle属性
-                ((item.RenderTransform as RotateTransform).Angle) = 0;
+                (item.RenderTransform as RotateTransform).Angle = 0;
 
                 //旋转动画
                 DoubleAnimationUsingKeyFrames angleAnimation = new DoubleAnimationUsingKeyFrames();
@@ -244,7 +244,7 @@ namespace FENVEVEX.QL.Controls
                 for (int i = 0; i < AngleAnimationParamList.Count; i++)
                 {
                     var animationParam = AngleAnimationParamList[i];
-                    animationParam._KeyTime = new TimeSpan(animationParam._KeyTime.Add(IntervalTimeSpan).Ticks);
+                    animationParam._KeyTime = animationParam._KeyTime.Add(IntervalTimeSpan);
                 }
 
                 foreach (var animationParam in BeginOpacityAnimationParamList)

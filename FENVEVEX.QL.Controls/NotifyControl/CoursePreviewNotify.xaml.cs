@@ -37,11 +37,11 @@ namespace FENVEVEX.QL.Controls.NotifyControl
         /// An empty or null cutOffTime turns off auto-close; otherwise cutOffTime has to parse with
         /// DateTime.Parse.
         /// </summary>
-        public CoursePreviewNotify(string title, string contnet,string cutOffTime, Action confirmResult)
+        public CoursePreviewNotify(string title, string content,string cutOffTime, Action confirmResult)
         {
             InitializeComponent();
             this.Title = title;
-            this.Content = contnet;
+            this.Content = content;
             this.OnConfirmResult = confirmResult;
             this.CutOffTime = cutOffTime;
 
@@ -63,7 +63,7 @@ namespace FENVEVEX.QL.Controls.NotifyControl
             {
                 this.txt_NotifyTitle.Text = title;
             }
-            this.txt_NotifyContent.Text = contnet;
+            this.txt_NotifyContent.Text = content;
             this.initTime();
         }
 

@@ -33,7 +33,7 @@ namespace FENVEVEX.Upgrade.Client.Controls
         /// <summary>
         /// 动画大小
         /// </summary>
-        public static readonly DependencyProperty AnimationSizeProperty = DependencyProperty.Register("AnimationSize", typeof(double), typeof(RoundWaitProgress), new PropertyMetadata((double)80));
+        public static readonly DependencyProperty AnimationSizeProperty = DependencyProperty.Register("AnimationSize", typeof(double), typeof(RoundWaitProgress), new PropertyMetadata(80d));
         /// <summary>
         /// 播放或停止动画
         /// <para>true:播放</para>
@@ -43,7 +43,7 @@ namespace FENVEVEX.Upgrade.Client.Controls
         {
             // The callback fires only when Play actually changes, so setting the same value twice
             // does not restart the animation.
-            RoundWaitProgress self = (s as RoundWaitProgress);
+            RoundWaitProgress self = s as RoundWaitProgress;
             if (self.Play)
             {
                 self.Start();
